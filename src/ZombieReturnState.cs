@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ZombieReturnState : MonoBehaviour {
+    
+	void Start () {
+		
+	}
+
+	void Update () {
+		
+	}
+}
