@@ -26,7 +26,7 @@ public class RotatingPuzzleManager : MonoBehaviour {
         if (allCorrect)
         {
             this.puzzleSolved = true;
-            solveListener.SendMessage("PuzzleSovled");
+            solveListener.SendMessage("PuzzleSolved");
             foreach (var piece in pieces)
             {
                 piece.ToRealPosition();

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class AnimationParameterNames {
+    public const string DELETE = "Delete";
+}

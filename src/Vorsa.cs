@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks Vorsa.
+/// </summary>
+public class Vorsa : SingletonBehaviour<Vorsa> {
+}
