@@ -11,20 +11,23 @@ public class CameraShake : SingletonBehaviour<CameraShake> {
     }
 
     /// <summary>
-    /// Offsets the camera randomly every frame for duration seconds, then puts it back.
+    /// Offsets the main camera randomly every frame for duration seconds, then takes the offset
+    /// back off, so a camera that follows its target meanwhile is not put back where it was.
     /// </summary>
     private IEnumerator ShakeRoutine()
     {
-        Vector3 original = transform.localPosition;
+        Transform cam = Camera.main.transform;
+        Vector3 offset = Vector3.zero;
         float elapsed = 0;
         while (elapsed < duration)
         {
             float x = Random.Range(-1f, 1f) * magnitude;
             float y = Random.Range(-1f, 1f) * magnitude;
-            transform.localPosition = new Vector3(original.x + x, original.y + y, original.z);
+            cam.localPosition += new Vector3(x, y, 0) - offset;
+            offset = new Vector3(x, y, 0);
             elapsed += Time.deltaTime;
             yield return null;
         }
-        transform.localPosition = original;
+        cam.localPosition -= offset;
     }
 }
