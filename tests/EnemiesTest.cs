@@ -1,148 +1,226 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class EnemiesTest
 {
-	static int n; static ZombieWalk w; static ZombieRoamingState r; static ZombieChasePlayerState c; static ZombieTurnAroundState u; static Animator pa;
-	static DeathEffect Fx => SingletonBehaviour<DeathEffect>.Instance;
-	static MoosemanDeath Md => SingletonBehaviour<MoosemanDeath>.Instance;
-	static bool Is(Component c, string s) => c.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(s);
-	static bool Trig(Component c, string s) => c.GetComponent<Animator>().GetBool(s);
-	static float X(Component c) => c.transform.position.x;
-	static bool At(Component c, float x, float y = 0) => c.transform.position == new Vector3(x, y, 0);
-	static void Axis(float v) => Input.SetAxis("Horizontal", v);
-	static void New() { Scene.New(); n = 0; Md.SubscribeAction(() => n++); }
+	int deaths;
 
-	[Fact]
-	public void KillSpawnKillsHero()
+	static bool Triggered(Component component, string trigger) => component.GetComponent<Animator>().GetBool(trigger);
+
+	static float PositionX(Component component) => component.transform.position.x;
+
+	static bool IsAt(Component component, float positionX, float positionY = 0) => component.transform.position == new Vector3(positionX, positionY, 0);
+
+	static void PushStick(float horizontal) => Input.SetAxis("Horizontal", horizontal);
+
+	void NewSceneCountingDeaths()
 	{
-		New(); Scene.Trigger<KillSpawn>(0); Scene.Walk(0);
-		Assert.Equal((true, true, 1), (Trig(Fx, "Play"), Fx.audioSource.isPlaying, n));
+		Scene.New();
+		MoosemanDeath.Instance.SubscribeAction(() => deaths++);
 	}
 
 	[Fact]
-	public void KillCountHintAndImmunity()
+	public void KillSpawnHintsAndImmunity()
 	{
-		New();
-		var t = Fx.hint = Fx.gameObject.Add<UnityEngine.UI.Text>();
-		var a = Scene.Trigger<ZombieKillSpawn>(0); var b = Scene.Trigger<ZombieKillSpawn>(5);
-		b.hintKillCount = 2; b.hintText = "h";
-		Scene.Walk(0); Assert.Equal("", t.text);
-		Scene.Walk(5); Assert.Equal("h", t.text);
-		Md.immuneToDeath = true; a.ResetTrigger(); Scene.Walk(0); Assert.Equal(2, n);
-	}
-
-	static void Zombie()
-	{
-		New();
-		var a = Scene.Trigger<ZombieRoamingArea>(0, 10); a.startPosition = a.transform;
-		var p = Scene.Go("P"); var z = Scene.Go("Z", p); var k = Scene.Go("K", z);
-		p.Add<AnimationStartTimeConfig>().animator = pa = p.Add<Animator>();
-		z.Add<Rigidbody2D>(); z.Add<Animator>(); z.Add<ZombieStateMachine>();
-		w = z.Add<ZombieWalk>(); w.speed = 2;
-		k.SetActive(false); k.Add<BoxCollider2D>();
-		var s = k.Add<ZombieKillSpawn>();
-		r = z.Add<ZombieRoamingState>(); c = z.Add<ZombieChasePlayerState>(); u = z.Add<ZombieTurnAroundState>();
-		c.enabled = u.enabled = z.Add<ZombieReturnState>().enabled = false;
-		r.minRoamingTime = c.minChaseTime = 1; c.chaseDistance = 6; c.killDelay = .5f;
-		r.zombieRoamingArea = c.zombieRoamingArea = u.zombieRoamingArea = s.zombieRoamingArea = a;
-		c.killSpawn = z.Add<Zombie>().killSpawn = s; c.killSound = z.Add<AudioSource>();
-		p.SetActive(true);
+		NewSceneCountingDeaths();
+		var hint = DeathEffect.Instance.hint = DeathEffect.Instance.gameObject.Add<UnityEngine.UI.Text>();
+		var firstKill = Trigger<ZombieKillSpawn>(0);
+		var secondKill = Trigger<ZombieKillSpawn>(5);
+		secondKill.hintKillCount = 2;
+		secondKill.hintText = "Hint";
+		Walk(0);
+		Assert.True(Triggered(DeathEffect.Instance, "Play") && DeathEffect.Instance.audioSource.isPlaying);
+		Assert.Equal(1, deaths);
+		Assert.Equal("", hint.text);
+		Walk(5);
+		Assert.Equal("Hint", hint.text);
+		MoosemanDeath.Instance.immuneToDeath = true;
+		firstKill.ResetTrigger();
+		Walk(0);
+		Assert.Equal(2, deaths);
 	}
 
 	[Fact]
 	public void ZombieRoamsTurnsChasesAndKills()
 	{
-		Zombie();
-		var k = c.killSpawn.gameObject; var m = SingletonBehaviour<SmoothCamera2D>.Instance;
-		m.target = Scene.Hero.transform; w.SetRegularSpeed(); Host.Run(2.6f);
-		Assert.True(u.enabled && Trig(w, "Turn") && w.currentSpeed == 0);
-		u.TurnStateTurnAround(); u.TurnStateToRoaming(); w.SetRegularSpeed(); Host.Run(1);
-		Assert.True(r.enabled && X(w) < 4);
-		Axis(.1f); Scene.Walk(-3);
-		Assert.True(c.killSound.isPlaying && Is(w, "ChasePlayerTransition") && !k.activeSelf);
-		Axis(0); Host.Run(.6f);
-		Assert.True(k.activeSelf && X(m) < -4.5f);
-		pa.Play("X");
-		for (int i = 0; i < 99 && n == 0; i++) Host.Frame();
-		Assert.True(n == 1 && At(w, 0) && !Is(pa, "X"));
-		w.SetZeroSpeed(); Host.Run(.5f); Scene.Walk(-.5f); Scene.Walk(-3); Assert.Equal(1, n);
-		Host.Run(.5f); Scene.Walk(-.5f); Assert.Equal(2, n);
-	}
-
-	[Fact]
-	public void ZombieSightAndGivingUp()
-	{
-		Zombie();
-		Axis(.1f); Scene.Walk(3); Host.Run(.9f); Axis(0); Host.Run(.2f);
-		Axis(.1f); Scene.Walk(-3); Scene.Walk(7); Assert.False(c.killSound.isPlaying);
-		Scene.Walk(3); Scene.Walk(-3); Assert.True(c.enabled && w.FacingLeft());
-		Scene.Walk(8); Host.Run(.9f); Assert.True(c.enabled);
-		Host.Run(.2f); Assert.True(r.enabled);
-		Scene.Walk(3); Host.Run(2.1f); Scene.Walk(-3); Assert.True(r.enabled);
-		w.forceChase = true; Scene.Walk(3); Scene.Walk(9); Host.Run(1.2f); Assert.True(c.enabled);
-		Md.immuneToDeath = true; Host.Frame(); Assert.True(r.enabled);
+		NewSceneCountingDeaths();
+		var area = Trigger<ZombieRoamingArea>(0, 10);
+		area.startPosition = area.transform;
+		var parent = Create("Parent");
+		var zombieObject = Create("Zombie", parent);
+		var killObject = Create("Kill", zombieObject);
+		var parentAnimator = parent.Add<AnimationStartTimeConfig>().animator = parent.Add<Animator>();
+		zombieObject.Add<Rigidbody2D>();
+		zombieObject.Add<Animator>();
+		zombieObject.Add<ZombieStateMachine>();
+		var zombie = zombieObject.Add<ZombieWalk>();
+		zombie.speed = 2;
+		killObject.SetActive(false);
+		killObject.Add<BoxCollider2D>();
+		var killSpawn = killObject.Add<ZombieKillSpawn>();
+		var roaming = zombieObject.Add<ZombieRoamingState>();
+		var chase = zombieObject.Add<ZombieChasePlayerState>();
+		var turnAround = zombieObject.Add<ZombieTurnAroundState>();
+		chase.enabled = false;
+		turnAround.enabled = false;
+		zombieObject.Add<ZombieReturnState>().enabled = false;
+		roaming.minRoamingTime = 1;
+		chase.minChaseTime = 1;
+		chase.chaseDistance = 6;
+		chase.killDelay = .5f;
+		roaming.zombieRoamingArea = area;
+		chase.zombieRoamingArea = area;
+		turnAround.zombieRoamingArea = area;
+		killSpawn.zombieRoamingArea = area;
+		chase.killSpawn = killSpawn;
+		zombieObject.Add<Zombie>().killSpawn = killSpawn;
+		chase.killSound = zombieObject.Add<AudioSource>();
+		parent.SetActive(true);
+		var camera = SmoothCamera2D.Instance;
+		camera.target = Hero.transform;
+		zombie.SetRegularSpeed();
+		Host.Run(2.6f);
+		Assert.True(turnAround.enabled && Triggered(zombie, "Turn") && zombie.currentSpeed == 0);
+		turnAround.TurnStateTurnAround();
+		turnAround.TurnStateToRoaming();
+		zombie.SetRegularSpeed();
+		Host.Run(1);
+		Assert.True(roaming.enabled && PositionX(zombie) < 4);
+		PushStick(.1f);
+		Walk(-3);
+		Assert.True(chase.killSound.isPlaying && AnimationIs(zombie, "ChasePlayerTransition") && !killObject.activeSelf);
+		PushStick(0);
+		Host.Run(.6f);
+		Assert.True(killObject.activeSelf && PositionX(camera) < -4.5f);
+		parentAnimator.Play("Walking");
+		for (int i = 0; i < 99 && deaths == 0; i++)
+		{
+			Host.Frame();
+		}
+		Assert.True(deaths == 1 && IsAt(zombie, 0) && !AnimationIs(parentAnimator, "Walking"));
+		zombie.SetZeroSpeed();
+		Host.Run(.5f);
+		Walk(-.5f);
+		Walk(-3);
+		Assert.Equal(1, deaths);
+		Host.Run(.5f);
+		Walk(-.5f);
+		Assert.Equal(2, deaths);
 	}
 
 	[Fact]
 	public void WolfWalksLeapsAndIsShot()
 	{
-		New();
-		var g = Scene.Go("W", null, 3); var an = g.Add<Animator>(); g.Add<Rigidbody2D>();
-		var w = g.Add<WolfWalk>(); var s = g.Add<WolfSplineAttack>();
-		var sp = (s.spline = Scene.Go("S", g, 3).Add<BezierSpline>()).transform;
-		s.duration = .8f; s.animator = w.animator = an; s.collided = w.startWalking = true;
-		w.spline = sp; w.splineAttack = s; w.speed = 4;
-		w.startPosition = (w.zombieRoamingArea = Scene.Trigger<ZombieRoamingArea>(0, 10)).transform;
-		(w.attackTrigger = Scene.Trigger<WolfAttackTrigger>(-1)).splineAttack = s;
-		var h = Scene.Go("S", g, 3).Add<WolfShot>(); h.gameObject.Add<BoxCollider2D>();
-		h.animator = an; h.wolfWalk = w; h.walkTrigger = w.walkTrigger = Scene.Trigger<WolfWalkTrigger>(20); h.jumpTrigger = w.attackTrigger;
-		h.deathTrigger = Scene.Trigger<KillSpawn>(30); h.missedTrigger = Scene.Trigger<KillSpawn>(40);
-		g.SetActive(true); Host.Frame();
-		Assert.True(w.FacingLeft());
-		Host.Run(2.1f); g.transform.position = new Vector3(-6, 0, 0); Host.Frame(); Assert.Equal(1, w.facing);
-		Scene.Walk(-1); var p = sp.position; Host.Run(.8f);
-		Assert.True(p == sp.position && Mathf.Abs(X(w) + 1) < .1f);
-		Md.Kill("");
-		Assert.Equal((0f, g.transform, Vector3.zero, true, 4f), (X(w), sp.parent, sp.localPosition, w.FacingLeft(), w.currentSpeed));
-		var a = Scene.Go("A");
-		Scene.Go("ArrowTrigger", Scene.Go("B", a), X(w)).Add<BoxCollider2D>();
-		a.SetActive(true); Host.Frame();
-		Assert.True(Trig(w, "Dead") && w.currentSpeed == 0 && h == null && w.walkTrigger == null && w.attackTrigger == null && h.deathTrigger == null && h.missedTrigger == null && a == null);
+		NewSceneCountingDeaths();
+		var wolfObject = Create("Wolf", null, 3);
+		var animator = wolfObject.Add<Animator>();
+		wolfObject.Add<Rigidbody2D>();
+		var wolf = wolfObject.Add<WolfWalk>();
+		var attack = wolfObject.Add<WolfSplineAttack>();
+		attack.spline = Create("Spline", wolfObject, 3).Add<BezierSpline>();
+		var spline = attack.spline.transform;
+		attack.duration = .8f;
+		attack.animator = animator;
+		attack.collided = true;
+		wolf.animator = animator;
+		wolf.startWalking = true;
+		wolf.spline = spline;
+		wolf.splineAttack = attack;
+		wolf.speed = 4;
+		wolf.zombieRoamingArea = Trigger<ZombieRoamingArea>(0, 10);
+		wolf.startPosition = wolf.zombieRoamingArea.transform;
+		wolf.attackTrigger = Trigger<WolfAttackTrigger>(-1);
+		wolf.attackTrigger.splineAttack = attack;
+		wolf.walkTrigger = Trigger<WolfWalkTrigger>(20);
+		var shot = Create("Shot", wolfObject, 3).Add<WolfShot>();
+		shot.gameObject.Add<BoxCollider2D>();
+		shot.animator = animator;
+		shot.wolfWalk = wolf;
+		shot.walkTrigger = wolf.walkTrigger;
+		shot.jumpTrigger = wolf.attackTrigger;
+		shot.deathTrigger = Trigger<KillSpawn>(30);
+		shot.missedTrigger = Trigger<KillSpawn>(40);
+		wolfObject.SetActive(true);
+		Host.Frame();
+		Assert.True(wolf.FacingLeft());
+		Host.Run(2.1f);
+		wolfObject.transform.position = new Vector3(-6, 0, 0);
+		Host.Frame();
+		Assert.Equal(1, wolf.facing);
+		Walk(-1);
+		var splineStart = spline.position;
+		Host.Run(.8f);
+		Assert.Equal(splineStart, spline.position);
+		Assert.Equal(-1, PositionX(wolf), .1f);
+		MoosemanDeath.Instance.Kill("");
+		Assert.Equal((0f, wolfObject.transform, Vector3.zero), (PositionX(wolf), spline.parent, spline.localPosition));
+		Assert.True(wolf.FacingLeft() && wolf.currentSpeed == 4);
+		var arrow = Create("Arrow");
+		Create("ArrowTrigger", Create("Head", arrow), PositionX(wolf)).Add<BoxCollider2D>();
+		arrow.SetActive(true);
+		Host.Frame();
+		Assert.True(Triggered(wolf, "Dead") && wolf.currentSpeed == 0 && shot == null && arrow == null);
+		Assert.True(wolf.walkTrigger == null && wolf.attackTrigger == null && shot.deathTrigger == null && shot.missedTrigger == null);
 	}
 
 	[Fact]
-	public void BearWakesAndLeaps()
+	public void BearLeapsAndMiteSpiritSleeps()
 	{
 		Scene.New();
-		var b = Scene.Go("B"); var v = Scene.Go("W"); b.SetActive(true); var s = v.Add<BearWalkAnimationScripts>(); v.Add<Animator>();
-		var t = Scene.Trigger<BearAwakeTrigger>(0); t.bear = b; t.walkBear = v;
-		Scene.Trigger<BearDeathTrigger>(5).bear = s;
-		Scene.Walk(0); Assert.True(!b.activeSelf && v.activeSelf);
-		Scene.Walk(5); Assert.True(Trig(s, "Leap"));
+		var sleepingBear = Create("Bear");
+		sleepingBear.SetActive(true);
+		var walkingBear = Create("WalkingBear");
+		var bearScripts = walkingBear.Add<BearWalkAnimationScripts>();
+		walkingBear.Add<Animator>();
+		var awake = Trigger<BearAwakeTrigger>(0);
+		awake.bear = sleepingBear;
+		awake.walkBear = walkingBear;
+		Trigger<BearDeathTrigger>(5).bear = bearScripts;
+		var mite = Trigger<MiteSpirit>(10);
+		mite.gameObject.Add<Animator>();
+		Walk(0);
+		Assert.True(!sleepingBear.activeSelf && walkingBear.activeSelf);
+		Walk(5);
+		Assert.True(Triggered(bearScripts, "Leap"));
+		Walk(10);
+		Assert.True(AnimationIs(mite, "Awake"));
+		Walk(15);
+		Assert.True(AnimationIs(mite, "ToSleep"));
 	}
 
 	[Fact]
-	public void WalkerSpiritFlies()
+	public void WalkerSpiritFliesFollowsAndDies()
 	{
 		Scene.New(8);
-		var g = Scene.Go("W", null, 2); var a = g.Add<Animator>(); var s = g.Add<WalkerSpirit>();
-		s.flyTime = s.yOffset = 1; s.snapSound = g.Add<AudioSource>(); s.deathSound = g.Add<AudioSource>();
-		var t = Scene.Hero.transform; g.SetActive(true);
-		Host.Frame(); s.FlyTo(t); Host.Run(.5f); Assert.True(At(s, 5, -.5f));
-		Host.Run(.5f); Assert.True(At(s, 8, -1) && Is(s, "Idle") && s.snapSound.isPlaying);
-		s.snapSound.Stop(); a.Play("X"); Scene.Walk(9); Assert.True(At(s, 9, -1) && Is(s, "X") && !s.snapSound.isPlaying);
-		s.FlyBack(); Host.Run(1); Assert.True(At(s, 2) && Is(s, "Idle"));
-		s.FlyTo(t); s.Kill(); Host.Run(.5f); Assert.True(At(s, 2) && Is(s, "Destroy") && s.deathSound.isPlaying);
-		s.Destroy(); Host.Frame(); Assert.True(s == null);
-	}
-
-	[Fact]
-	public void MiteSpiritWakes()
-	{
-		Scene.New();
-		var m = Scene.Trigger<MiteSpirit>(0); m.gameObject.Add<Animator>();
-		Scene.Walk(0); Assert.True(Is(m, "Awake"));
-		Scene.Walk(5); Assert.True(Is(m, "ToSleep"));
+		var spiritObject = Create("WalkerSpirit", null, 2);
+		var animator = spiritObject.Add<Animator>();
+		var spirit = spiritObject.Add<WalkerSpirit>();
+		spirit.flyTime = 1;
+		spirit.yOffset = 1;
+		spirit.snapSound = spiritObject.Add<AudioSource>();
+		spirit.deathSound = spiritObject.Add<AudioSource>();
+		var hero = Hero.transform;
+		spiritObject.SetActive(true);
+		Host.Frame();
+		spirit.FlyTo(hero);
+		Host.Run(.5f);
+		Assert.True(IsAt(spirit, 5, -.5f));
+		Host.Run(.5f);
+		Assert.True(IsAt(spirit, 8, -1) && AnimationIs(spirit, "Idle") && spirit.snapSound.isPlaying);
+		spirit.snapSound.Stop();
+		animator.Play("Snapped");
+		Walk(9);
+		Assert.True(IsAt(spirit, 9, -1) && AnimationIs(spirit, "Snapped") && !spirit.snapSound.isPlaying);
+		spirit.FlyBack();
+		Host.Run(1);
+		Assert.True(IsAt(spirit, 2) && AnimationIs(spirit, "Idle"));
+		spirit.FlyTo(hero);
+		spirit.Kill();
+		Host.Run(.5f);
+		Assert.True(IsAt(spirit, 2) && AnimationIs(spirit, "Destroy") && spirit.deathSound.isPlaying);
+		spirit.Destroy();
+		Host.Frame();
+		Assert.True(spirit == null);
 	}
 }

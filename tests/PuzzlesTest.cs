@@ -1,147 +1,245 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class PuzzlesTest
 {
-    KarsPuzzleElement[] e = new KarsPuzzleElement[3];
-    SimonSaysElement[] s = new SimonSaysElement[3];
-    Animator a;
+	KarsPuzzleElement[] idols = new KarsPuzzleElement[3];
+	SimonSaysElement[] elements = new SimonSaysElement[3];
+	Animator solveAnimator;
 
-    static T Obj<T>(GameObject o, float x) where T : Component
-    {
-        var g = Scene.Go("P", o, x);
-        g.Add<BoxCollider2D>(); g.Add<Animator>(); g.Add<AudioSource>();
-        return g.Add<T>();
-    }
+	static T NewPiece<T>(GameObject parent, float positionX) where T : Component
+	{
+		var piece = Create(typeof(T).Name, parent, positionX);
+		piece.Add<BoxCollider2D>();
+		piece.Add<Animator>();
+		piece.Add<AudioSource>();
+		return piece.Add<T>();
+	}
 
-    void Kars()
-    {
-        Scene.New();
-        var g = Scene.Go("K"); a = g.Add<Animator>(); var k = g.Add<KarsPuzzleManager>();
-        (k.correctCombination, k.animation) = (new[] { 2, 0, 1 }, g.Add<KarsPuzzleAnimation>());
-        for (int i = 0; i < 3; i++) (e[i] = Obj<KarsPuzzleElement>(g, 3 * i + 3)).id = i;
-        g.SetActive(true); Host.Frame();
-        k.ShowCorrectCombination();
-    }
+	// Idols 2, 0, 1 make the combination; they stand at x 3, 6 and 9, and showing starts.
+	void NewKarsPuzzle()
+	{
+		Scene.New();
+		var puzzle = Create("Kars");
+		solveAnimator = puzzle.Add<Animator>();
+		var manager = puzzle.Add<KarsPuzzleManager>();
+		manager.correctCombination = [2, 0, 1];
+		manager.animation = puzzle.Add<KarsPuzzleAnimation>();
+		for (int i = 0; i < 3; i++)
+		{
+			idols[i] = NewPiece<KarsPuzzleElement>(puzzle, 3 * i + 3);
+			idols[i].id = i;
+		}
+		puzzle.SetActive(true);
+		Host.Frame();
+		manager.ShowCorrectCombination();
+	}
 
-    // Each idol: 1 lit, 2 blinking, 0 off.
-    void Touch(string k, params int[] ids)
-    {
-        foreach (var i in ids) { Scene.Walk(-10); Scene.Walk(3 * i + 3); }
-        Assert.Equal(k, string.Concat(e.Select(x => x.IsLit ? 1 : x.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Blink") ? 2 : 0)));
-    }
+	void TouchIdols(params int[] idolIds)
+	{
+		foreach (var idolId in idolIds)
+		{
+			WalkOutAndBack(3 * idolId + 3);
+		}
+	}
 
-    [Fact]
-    public void KarsShowsAndSolves()
-    {
-        Kars();
-        Touch("002");
-        foreach (var (i, k) in new[] { (2, "202"), (0, "222"), (1, "222") }) { e[i].BlinkEnd(); Touch(k); }
-        Touch("111", 2, 0, 1); Assert.True(a.GetBool("Solved"));
-        Touch("111", 2);
-    }
+	string IdolStates() => string.Join(" ", idols.Select(idol => idol.IsLit ? "Lit" : AnimationIs(idol, "Blink") ? "Blink" : "Off"));
 
-    [Fact]
-    public void KarsEarlyLitAndWrongTouches()
-    {
-        Kars();
-        Touch("002", 2);
-        foreach (var i in new[] { 2, 0, 1 }) e[i].BlinkEnd();
-        Touch("221", 2, 2);
-        Touch("002", 1);
-        Touch("002", 2);
-    }
+	[Fact]
+	public void KarsPuzzleShowsResetsAndSolves()
+	{
+		NewKarsPuzzle();
+		idols[2].BlinkEnd();
+		idols[0].BlinkEnd();
+		idols[1].BlinkEnd();
+		TouchIdols(2, 2);
+		Assert.Equal("Blink Blink Lit", IdolStates());
+		TouchIdols(1);
+		Assert.Equal("Off Off Blink", IdolStates());
+		TouchIdols(2);
+		Assert.Equal("Off Off Blink", IdolStates());
+		idols[2].BlinkEnd();
+		Assert.Equal("Blink Off Blink", IdolStates());
+		idols[0].BlinkEnd();
+		Assert.Equal("Blink Blink Blink", IdolStates());
+		idols[1].BlinkEnd();
+		Assert.Equal("Blink Blink Blink", IdolStates());
+		TouchIdols(2, 0, 1);
+		Assert.Equal("Lit Lit Lit", IdolStates());
+		Assert.True(solveAnimator.GetBool("Solved"));
+		TouchIdols(2);
+		Assert.Equal("Lit Lit Lit", IdolStates());
+	}
 
-    [Fact]
-    public void RotatingTurnsAndSolvesOnce()
-    {
-        Kars();
-        var g = Scene.Go("R"); var r = g.Add<RotatingPuzzleManager>();
-        var p = r.pieces = new RotatingPuzzlePiece[2]; r.solveListener = a.gameObject;
-        float Z(int i) => Mathf.DeltaAngle(0, p[i].transform.rotation.eulerAngles.z);
-        for (int i = 0; i < 2; i++)
-        {
-            var x = p[i] = Obj<RotatingPuzzlePiece>(g, 20);
-            (x.rotatingPart = x.transform).rotation = Quaternion.Euler(0, 0, 20 + 309 * i);
-            (x.velocity, x.rotatingSound) = (150 * i - 50, x.GetComponent<AudioSource>());
-        }
-        g.SetActive(true);
-        var h = p[0];
-        h.RotateStart(); Host.Run(.1f); Assert.True(h.rotatingSound.isPlaying);
-        h.RotateEnd(); Host.Run(.1f);
-        Assert.Equal(15, Z(0), .01); Assert.False(h.rotatingSound.isPlaying);
-        h.RotateStart(); Host.Run(.28f); h.RotateEnd();
-        p[1].RotateStart(); Host.Run(.3f);
-        Assert.False(a.GetBool("Solved"));
-        Host.Frame(); Assert.True(a.GetBool("Solved"));
-        a.ResetTrigger("Solved"); h.RotateStart(); Host.Run(1); Assert.False(a.GetBool("Solved"));
-        Assert.Equal(0, Mathf.Abs(Z(0)) + Mathf.Abs(Z(1)), .1);
-    }
+	[Fact]
+	public void RotatingPuzzleSolvesOnce()
+	{
+		NewKarsPuzzle();
+		var puzzle = Create("Rotating");
+		var manager = puzzle.Add<RotatingPuzzleManager>();
+		var pieces = manager.pieces = new RotatingPuzzlePiece[2];
+		manager.solveListener = solveAnimator.gameObject;
+		float Angle(int piece) => Mathf.DeltaAngle(0, pieces[piece].transform.rotation.eulerAngles.z);
+		for (int i = 0; i < 2; i++)
+		{
+			var piece = pieces[i] = NewPiece<RotatingPuzzlePiece>(puzzle, 20);
+			piece.rotatingPart = piece.transform;
+			piece.rotatingPart.rotation = Quaternion.Euler(0, 0, 20 + 309 * i);
+			piece.velocity = 150 * i - 50;
+			piece.rotatingSound = piece.GetComponent<AudioSource>();
+		}
+		puzzle.SetActive(true);
+		var first = pieces[0];
+		first.RotateStart();
+		Host.Run(.1f);
+		Assert.True(first.rotatingSound.isPlaying);
+		first.RotateEnd();
+		Host.Run(.1f);
+		Assert.Equal(15, Angle(0), .01);
+		Assert.False(first.rotatingSound.isPlaying);
+		first.RotateStart();
+		Host.Run(.28f);
+		first.RotateEnd();
+		pieces[1].RotateStart();
+		Host.Run(.3f);
+		Assert.False(solveAnimator.GetBool("Solved"));
+		Host.Frame();
+		Assert.True(solveAnimator.GetBool("Solved"));
+		solveAnimator.ResetTrigger("Solved");
+		first.RotateStart();
+		Host.Run(1);
+		Assert.False(solveAnimator.GetBool("Solved"));
+		Assert.Equal(0, Mathf.Abs(Angle(0)) + Mathf.Abs(Angle(1)), .1);
+	}
 
-    // "wX P": hero walks to X, "sI P": element I's animation ends; P: elements played
-    void Do(string steps)
-    {
-        foreach (var c in steps.Split(','))
-        {
-            var q = c.Split(' '); var n = int.Parse(q[0][1..]);
-            if (c[0] == 'w') Scene.Walk(n); else s[n].StopAnimation();
-            Assert.Equal(q[1], string.Concat(s.Select((x, i) => { var b = x.animator.GetBool("Say"); x.animator.ResetTrigger("Say"); return b ? i + "" : ""; })));
-        }
-    }
+	// The elements that started saying since the last call, as their indexes.
+	string Said()
+	{
+		var said = "";
+		for (int i = 0; i < 3; i++)
+		{
+			if (elements[i].animator.GetBool("Say"))
+			{
+				said += i;
+			}
+			elements[i].animator.ResetTrigger("Say");
+		}
+		return said;
+	}
 
-    Transform Simon(bool simple)
-    {
-        Scene.New();
-        var g = Scene.Go("S"); g.Add<BoxCollider2D>();
-        var t = Scene.Go("T").Add<SecretPositionTween>();
-        var o = t.target = t.gameObject;
-        (t.start, t.end, t.secret) = (g.transform, Scene.Go("B", null, 5).transform, o.Add<SecretCollectible>());
-        var m = g.Add<SimonSaysManager>();
-        (m.simple, m.pattern, m.failSound, m.solveTarget, m.elements) = (simple, new[] { 0, 1, 2 }, g.Add<AudioSource>(), o, s);
-        for (int i = 0; i < 3; i++) { var x = s[i] = Obj<SimonSaysElement>(g, 3 * i + 3); (x.manager, x.animator) = (m, x.GetComponent<Animator>()); }
-        g.SetActive(true); o.SetActive(true); Host.Frame();
-        return o.transform;
-    }
+	void WalkTo(float heroX, string said)
+	{
+		Walk(heroX);
+		Assert.Equal(said, Said());
+	}
 
-    [Fact]
-    public void SimonSimpleSolves()
-    {
-        var t = Simon(true);
-        Do("w0 0,s0 ,w3 1,s1 ,w6 2,s2 ,w9 ");
-        Host.Run(5); Assert.Equal(5, t.position.x);
-        Do("w0 ");
-    }
+	void EndAnimation(int element, string said)
+	{
+		elements[element].StopAnimation();
+		Assert.Equal(said, Said());
+	}
 
-    [Fact]
-    public void SimonFullGrowsRounds()
-    {
-        var t = Simon(false);
-        Do("w0 0,s0 ,w3 0,s0 1,s1 ,w-10 ,w3 0,s0 ,w6 1,s1 0,s0 1,s1 2,s2 ");
-        Do("w3 0,s0 ,w6 1,s1 ,w9 2,s2 0,s0 1,s1 2");
-        Host.Run(1); Assert.Equal(0, t.position.x);
-        Do("s2 ");
-        Host.Run(5); Assert.Equal(5, t.position.x);
-    }
+	// The pattern is 0, 1, 2, over elements at x 3, 6 and 9; solving tweens the returned target to x 5.
+	Transform NewSimonSays(bool simple)
+	{
+		Scene.New();
+		var puzzle = Create("Simon");
+		puzzle.Add<BoxCollider2D>();
+		var tween = Create("Tween").Add<SecretPositionTween>();
+		var target = tween.target = tween.gameObject;
+		tween.start = puzzle.transform;
+		tween.end = Create("End", null, 5).transform;
+		tween.secret = target.Add<SecretCollectible>();
+		var manager = puzzle.Add<SimonSaysManager>();
+		manager.simple = simple;
+		manager.pattern = [0, 1, 2];
+		manager.failSound = puzzle.Add<AudioSource>();
+		manager.solveTarget = target;
+		manager.elements = elements;
+		for (int i = 0; i < 3; i++)
+		{
+			elements[i] = NewPiece<SimonSaysElement>(puzzle, 3 * i + 3);
+			elements[i].manager = manager;
+			elements[i].animator = elements[i].GetComponent<Animator>();
+		}
+		puzzle.SetActive(true);
+		target.SetActive(true);
+		Host.Frame();
+		return target.transform;
+	}
 
-    [Fact]
-    public void SimonWrongAndFireTouches()
-    {
-        Simon(true); s[1].fire = true;
-        Do("w0 0,s0 ,w9 0");
-        Assert.True(s[0].manager.failSound.isPlaying);
-        Do("s0 ,w3 1,s1 ,w6 ");
-        Scene.Hero.transform.Find("ForceField").gameObject.SetActive(true);
-        Do("w-10 ,w6 2");
-    }
+	[Fact]
+	public void SimpleSimonSaysWithFireElement()
+	{
+		var target = NewSimonSays(true);
+		elements[1].fire = true;
+		WalkTo(0, "0");
+		EndAnimation(0, "");
+		WalkTo(9, "0");
+		Assert.True(elements[0].manager.failSound.isPlaying);
+		EndAnimation(0, "");
+		WalkTo(3, "1");
+		EndAnimation(1, "");
+		WalkTo(6, "");
+		Hero.transform.Find("ForceField").gameObject.SetActive(true);
+		WalkTo(-10, "");
+		WalkTo(6, "2");
+		EndAnimation(2, "");
+		WalkTo(9, "");
+		Assert.True(SecretManager.Instance.foundSound.isPlaying);
+		foreach (var targetX in new[] { 2.5, 5, 5 })
+		{
+			Host.Run(2.5f);
+			Assert.Equal(targetX, target.position.x, .01);
+		}
+		WalkTo(0, "");
+	}
 
-    [Fact]
-    public void SimonShiftRotatesPattern()
-    {
-        Scene.New();
-        var ms = Enumerable.Range(0, 30).Select(_ => Scene.Trigger<SimonSaysManager>(50)).ToList();
-        foreach (var m in ms) (m.pattern, m.shiftPattern) = (new[] { 0, 1, 2, 3 }, true);
-        Host.Frame();
-        Assert.All(ms, m => Assert.Contains(string.Concat(m.pattern), "0123012"));
-        Assert.True(ms.DistinctBy(m => m.pattern[0]).Count() > 1);
-    }
+	[Fact]
+	public void FullSimonSaysGrowsRounds()
+	{
+		var target = NewSimonSays(false);
+		WalkTo(0, "0");
+		EndAnimation(0, "");
+		WalkTo(3, "0");
+		EndAnimation(0, "1");
+		EndAnimation(1, "");
+		WalkTo(-10, "");
+		WalkTo(3, "0");
+		EndAnimation(0, "");
+		WalkTo(6, "1");
+		EndAnimation(1, "0");
+		EndAnimation(0, "1");
+		EndAnimation(1, "2");
+		EndAnimation(2, "");
+		WalkTo(3, "0");
+		EndAnimation(0, "");
+		WalkTo(6, "1");
+		EndAnimation(1, "");
+		WalkTo(9, "2");
+		EndAnimation(2, "0");
+		EndAnimation(0, "1");
+		EndAnimation(1, "2");
+		Host.Run(1);
+		Assert.Equal(0, target.position.x);
+		EndAnimation(2, "");
+		Host.Run(5);
+		Assert.Equal(5, target.position.x);
+	}
+
+	[Fact]
+	public void ShiftedPatternIsARotation()
+	{
+		Scene.New();
+		var managers = Enumerable.Range(0, 30).Select(_ => Trigger<SimonSaysManager>(50)).ToList();
+		foreach (var manager in managers)
+		{
+			manager.pattern = [0, 1, 2, 3];
+			manager.shiftPattern = true;
+		}
+		Host.Frame();
+		Assert.All(managers, manager => Assert.Contains(string.Concat(manager.pattern), "0123012"));
+		Assert.True(managers.DistinctBy(manager => manager.pattern[0]).Count() > 1);
+	}
 }

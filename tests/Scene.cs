@@ -2,76 +2,86 @@ using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Builds scenes in code, as the host's scene would, and runs their frames.</summary>
+// Builds scenes in code, as the host's scene would, and runs their frames.
 static class Scene
 {
-    public static GameObject Hero;
+	public static GameObject Hero;
 
-    /// <summary>A new scene over a new save folder: the game's singletons and the hero at x.</summary>
-    public static void New(float heroX = -10)
-    {
-        Host.Reset();
-        Application.persistentDataPath = System.IO.Directory.CreateTempSubdirectory().FullName;
-        var game = Go("Game");
-        game.AddComponent<DataPersistence>();
-        game.AddComponent<TranslationEngine>();
-        game.AddComponent<CollectibleManager>();
-        game.AddComponent<MoosemanDeath>();
-        game.AddComponent<MoosemanSpiritWorld>();
-        game.AddComponent<SpiritWorld>();
-        var secrets = game.AddComponent<SecretManager>();
-        secrets.getSound = game.AddComponent<AudioSource>();
-        secrets.foundSound = game.AddComponent<AudioSource>();
-        Go("Indicator", game).Add<CollectibleIndicator>().animator = Go("IndicatorAnim", game).Add<Animator>();
-        Go("Myth", game).Add<MythIndicator>().animator = Go("MythAnim", game).Add<Animator>();
-        var death = Go("Death", game);
-        death.Add<Animator>();
-        death.Add<DeathEffect>().audioSource = death.Add<AudioSource>();
-        var camera = Go("Camera", game);
-        camera.Add<Camera>();
-        camera.Add<SmoothCamera2D>();
-        Go("Shake", game).Add<CameraShake>();
-        Hero = Go("Mooseman", null, heroX);
-        Hero.Add<BoxCollider2D>();
-        Hero.Add<Rigidbody2D>();
-        Hero.Add<Animator>();
-        Hero.Add<MoosemanMarker>();
-        Hero.Add<MoosemanKarsController>();
-        Hero.Add<MoosemanForceFieldController>();
-        Go("ForceField", Hero).SetActive(false);
-        game.SetActive(true);
-        Hero.SetActive(true);
-    }
+	// A new scene over a new save folder: the game's singletons and the hero at heroX.
+	public static void New(float heroX = -10)
+	{
+		Host.Reset();
+		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		var game = Create("Game");
+		game.Add<DataPersistence>();
+		game.Add<TranslationEngine>();
+		game.Add<CollectibleManager>();
+		game.Add<MoosemanDeath>();
+		game.Add<MoosemanSpiritWorld>();
+		game.Add<SpiritWorld>();
+		var secretManager = game.Add<SecretManager>();
+		secretManager.getSound = game.Add<AudioSource>();
+		secretManager.foundSound = game.Add<AudioSource>();
+		Create("Indicator", game).Add<CollectibleIndicator>().animator = Create("IndicatorAnimator", game).Add<Animator>();
+		Create("Myth", game).Add<MythIndicator>().animator = Create("MythAnimator", game).Add<Animator>();
+		var death = Create("Death", game);
+		death.Add<Animator>();
+		death.Add<DeathEffect>().audioSource = death.Add<AudioSource>();
+		var camera = Create("Camera", game);
+		camera.Add<Camera>();
+		camera.Add<SmoothCamera2D>();
+		Create("Shake", game).Add<CameraShake>();
+		Hero = Create("Mooseman", null, heroX);
+		Hero.Add<BoxCollider2D>();
+		Hero.Add<Rigidbody2D>();
+		Hero.Add<Animator>();
+		Hero.Add<MoosemanMarker>();
+		Hero.Add<MoosemanKarsController>();
+		Hero.Add<MoosemanForceFieldController>();
+		Create("ForceField", Hero).SetActive(false);
+		game.SetActive(true);
+		Hero.SetActive(true);
+	}
 
-    /// <summary>A child of parent, or an inactive root: wire it, then SetActive(true), as a scene loads.</summary>
-    public static GameObject Go(string name, GameObject parent = null, float x = 0)
-    {
-        var go = new GameObject(name);
-        go.SetActive(parent != null);
-        go.transform.SetParent(parent == null ? null : parent.transform, false);
-        go.transform.position = new Vector3(x, 0, 0);
-        return go;
-    }
+	// A child of parent, or an inactive root: wire it, then SetActive(true), as a scene loads.
+	public static GameObject Create(string name, GameObject parent = null, float positionX = 0)
+	{
+		var gameObject = new GameObject(name);
+		gameObject.SetActive(parent != null);
+		gameObject.transform.SetParent(parent == null ? null : parent.transform, false);
+		gameObject.transform.position = new Vector3(positionX, 0, 0);
+		return gameObject;
+	}
 
-    public static T Add<T>(this GameObject go) where T : Component => go.AddComponent<T>();
+	public static T Add<T>(this GameObject gameObject) where T : Component => gameObject.AddComponent<T>();
 
-    /// <summary>An active object at x with a trigger collider and T.</summary>
-    public static T Trigger<T>(float x, float width = 1) where T : Component
-    {
-        var go = Go(typeof(T).Name, null, x);
-        go.Add<BoxCollider2D>().size = new Vector2(width, 1);
-        var t = go.Add<T>();
-        go.SetActive(true);
-        return t;
-    }
+	// An active object at positionX with a trigger collider and T.
+	public static T Trigger<T>(float positionX, float width = 1) where T : Component
+	{
+		var gameObject = Create(typeof(T).Name, null, positionX);
+		gameObject.Add<BoxCollider2D>().size = new Vector2(width, 1);
+		var component = gameObject.Add<T>();
+		gameObject.SetActive(true);
+		return component;
+	}
 
-    /// <summary>Puts the hero at x and runs a frame, so triggers there fire.</summary>
-    public static void Walk(float x)
-    {
-        Hero.transform.position = new Vector3(x, 0, 0);
-        Host.Frame();
-    }
+	// Puts the hero at heroX and runs a frame, so triggers there fire.
+	public static void Walk(float heroX)
+	{
+		Hero.transform.position = new Vector3(heroX, 0, 0);
+		Host.Frame();
+	}
 
-    public static bool Saved(string id) =>
-        System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "collectibles.txt")).Contains(id);
+	// Walks out of reach and back to heroX, so a trigger there fires again.
+	public static void WalkOutAndBack(float heroX)
+	{
+		Walk(-10);
+		Walk(heroX);
+	}
+
+	public static bool Saved(string collectibleId) =>
+		File.ReadAllText(Path.Combine(Application.persistentDataPath, "collectibles.txt")).Contains(collectibleId);
+
+	public static bool AnimationIs(Component component, string state) =>
+		component.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
 }
