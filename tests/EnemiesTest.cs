@@ -38,6 +38,7 @@ public class EnemiesTest
 		MoosemanDeath.Instance.immuneToDeath = true;
 		firstKill.ResetTrigger();
 		Walk(0);
+		MoosemanDeath.Instance.Kill("");
 		Assert.Equal(2, deaths);
 	}
 
