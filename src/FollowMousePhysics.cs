@@ -16,7 +16,7 @@ rb = GetComponent<Rigidbody2D>();
         Vector3 move = objectPos - transform.position;
         // Inside FixedUpdate, Time.deltaTime equals the fixed timestep.
         Vector3 destination = transform.position + move * Time.deltaTime * Speed;
-        Vector2 moveHere = new Vector2(destination.x, destination.y);
+        Vector2 moveHere = destination - transform.position;
         Debug.Log(moveHere);
         rb.AddForce(moveHere * Speed);
     }

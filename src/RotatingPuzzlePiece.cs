@@ -14,6 +14,9 @@ public class RotatingPuzzlePiece : MonoBehaviour, IPuzzlePiece {
     public bool startCorrection;
     private float targetAngle;
     private bool canBeRotated = true;
+    // The easing keeps its velocity from frame to frame and takes about this many seconds.
+    private const float CORRECTION_TIME = .2f;
+    private float correctionVelocity;
 
     public void RotateStart()
     {
@@ -41,6 +44,11 @@ public class RotatingPuzzlePiece : MonoBehaviour, IPuzzlePiece {
     {
         canBeRotated = false;
         startCorrection = true;
+        correctionVelocity = 10;
+        if (GetAngle().z < 180)
+        {
+            correctionVelocity = -10;
+        }
     }
 
     private void Rotate(float amount)
@@ -59,12 +67,7 @@ public class RotatingPuzzlePiece : MonoBehaviour, IPuzzlePiece {
     {
         Vector3 euler = GetAngle();
         float yAngle = euler.z;
-        float velocity = 10;
-        if (yAngle < 180)
-        {
-            velocity = -10;
-        }
-        euler.z = Mathf.SmoothDampAngle(yAngle, targetAngle, ref velocity, Time.time);
+        euler.z = Mathf.SmoothDampAngle(yAngle, targetAngle, ref correctionVelocity, CORRECTION_TIME);
         rotatingPart.transform.rotation = Quaternion.Euler(euler);
     }
 

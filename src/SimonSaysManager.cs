@@ -170,9 +170,11 @@ public class SimonSaysManager : MonoBehaviour
         }
         else
         {
+            // Once solved, input stays blocked, as in simple mode.
             if (IsSolved())
             {
                 SolvedAction();
+                return;
             }
             triggered = false;
         }

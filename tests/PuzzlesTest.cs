@@ -226,6 +226,7 @@ public class PuzzlesTest
 		EndAnimation(2, "");
 		Host.Run(5);
 		Assert.Equal(5, target.position.x);
+		WalkTo(3, "");
 	}
 
 	[Fact]

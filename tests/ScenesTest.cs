@@ -219,11 +219,12 @@ public class ScenesTest
 		normalizer.invert = true;
 		Assert.Equal((.75f, 1f, 1f), (ValueAt(3), ValueAt(1.8f), ValueAt(10)));
 		var body = NewComponent<FollowMousePhysics>().gameObject.Add<Rigidbody2D>();
+		body.transform.position = new Vector3(2, 0);
 		Input.mousePosition = new Vector3(1068, 540);
 		Host.Frame();
-		Assert.Equal(.09f, body.velocity.x, 1e-4f);
+		Assert.Equal(-.09f, body.velocity.x, 1e-4f);
 		Host.Frame();
-		Assert.Equal(.18038f, body.velocity.x, 1e-4f);
+		Assert.Equal(-.17984f, body.velocity.x, 1e-4f);
 		var target = Camera2D.target = Point(10);
 		Camera2D.RightPosition();
 		Host.Frame();
