@@ -14,7 +14,7 @@ public class RotatingPuzzlePiece : MonoBehaviour, IPuzzlePiece {
     public bool startCorrection;
     private float targetAngle;
     private bool canBeRotated = true;
-    // The easing keeps its velocity from frame to frame and takes about this many seconds.
+    // The smoothing time of the correction easing, in seconds; its velocity carries over between frames.
     private const float CORRECTION_TIME = .2f;
     private float correctionVelocity;
 
