@@ -58,16 +58,16 @@ public class RotatingPuzzlePiece : MonoBehaviour, IPuzzlePiece {
             rotatingSound.Play();
         }
         Vector3 euler = GetAngle();
-        float yAngle = euler.z;
-        euler.z = yAngle + amount;
+        float zAngle = euler.z;
+        euler.z = zAngle + amount;
         rotatingPart.transform.rotation = Quaternion.Euler(euler);
     }
 
     private void RotateToTarget()
     {
         Vector3 euler = GetAngle();
-        float yAngle = euler.z;
-        euler.z = Mathf.SmoothDampAngle(yAngle, targetAngle, ref correctionVelocity, CORRECTION_TIME);
+        float zAngle = euler.z;
+        euler.z = Mathf.SmoothDampAngle(zAngle, targetAngle, ref correctionVelocity, CORRECTION_TIME);
         rotatingPart.transform.rotation = Quaternion.Euler(euler);
     }
 
