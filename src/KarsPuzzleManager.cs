@@ -38,7 +38,7 @@ public class KarsPuzzleManager : SingletonBehaviour<KarsPuzzleManager>
     {
         foreach (KarsPuzzleElement element in puzzleElements)
         {
-            if (element.id == correctCombination[correctCombinationId])
+            if (element.id == correctCombination[id])
             {
                 element.LightBlink();
             }

@@ -89,12 +89,12 @@ public class ZombieChasePlayerState : ZombieStateBase {
 
     private void FaceTowardsPlayer(float zombieX, float moosemanX) {
         if (ZombieWalk.FacingLeft()) {
-            if (zombieX <= mooseman.transform.position.x) {
+            if (zombieX <= moosemanX) {
                 ZombieWalk.TurnAround();
             }
         } else {
             // The zombie turns when the hero is level with it or behind the side it faces.
-            if (zombieX >= mooseman.transform.position.x) {
+            if (zombieX >= moosemanX) {
                 ZombieWalk.TurnAround();
             }
         }
