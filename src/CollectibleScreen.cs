@@ -75,8 +75,7 @@ public class CollectibleScreen : MonoBehaviour {
 
     private string ConstructKey(string template, string id)
     {
-        string key = template.Replace(ID_MARKER, id);
-        return key;
+        return template.Replace(ID_MARKER, id);
     }
 
     /// <summary>

@@ -15,8 +15,7 @@ public class PositionValueNormalizer : DoubleEndedTriggerBehaviour
 
     void Update()
     {
-        var moosemanMarker = MoosemanMarker.Instance;
-        Transform moosemanTransform = moosemanMarker.transform;
+        Transform moosemanTransform = MoosemanMarker.Instance.transform;
         // Outside the zone, value keeps its last result.
         if (entered)
         {
