@@ -78,11 +78,6 @@ namespace UnityEngine
             Send(methodName, new object[0]);
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            Send(methodName, new[] { value });
-        }
-
         private void Send(string methodName, object[] args)
         {
             bool received = false;
